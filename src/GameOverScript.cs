@@ -4,9 +4,11 @@ using UnityEngine.SceneManagement;
 public class GameOverScript : MonoBehaviour
 {
     /// <summary>
-    /// Has an empty body, so a button wired here does nothing.
+    /// Reloads the active level at normal time, as UIManager.RestartLevel does.
     /// </summary>
     public void RestartLevel()
     {
+        Time.timeScale = 1;
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 }
