@@ -61,6 +61,8 @@ public static class Game
         }
     }
 
+    public static bool CameraActive => Find<CameraController>("Main Camera").active;
+
     public static PlayerScript Player => GameObject.Find("Player").GetComponent<PlayerScript>();
 
     public static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();

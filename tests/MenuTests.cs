@@ -78,7 +78,7 @@ public class MenuTests
     [Fact]
     public void LosingTheLastLifeShowsTheGameOverPanelUntilTheLevelReloads()
     {
-        Load("Level2");
+        Load("Level2", () => Make("Game Over").AddComponent<GameOverScript>());
         GameObject canvas = GameObject.Find("Canvas");
         UIManager ui = canvas.GetComponent<UIManager>();
         Player.Damage();
@@ -97,23 +97,19 @@ public class MenuTests
         ui.GameOverContinueButton();
         Assert.Equal(("Level2", 3), (Active, Player.life));
         Assert.False(Shown(GameObject.Find("Canvas"), "Game Over Panel"));
-    }
-
-    [Fact]
-    public void GameOverRestartReloadsTheLevelAtNormalTime()
-    {
-        Load("Level3", () => Make("Game Over").AddComponent<GameOverScript>());
+        Run(0.25f);
         Player.Damage();
         Time.timeScale = 0f;
         Find<GameOverScript>("Game Over").RestartLevel();
-        Assert.Equal(("Level3", 3, 1f), (Active, Player.life, Time.timeScale));
+        Assert.Equal(("Level2", 3, 1f), (Active, Player.life, Time.timeScale));
     }
 
     [Fact]
-    public void PAndEscapePauseAndResume()
+    public void PAndEscapePauseAndResumeAndThePauseMenuButtonsWork()
     {
-        Load("Level2");
+        Load("Level3");
         GameObject canvas = GameObject.Find("Canvas");
+        UIManager ui = canvas.GetComponent<UIManager>();
         string[] buttons = { "Pause Menu", "Resume", "Restart", "Choose Level", "Main Menu" };
         Run(0.25f, KeyCode.P);
         Assert.Equal(0f, Time.timeScale);
@@ -126,14 +122,7 @@ public class MenuTests
         Assert.Equal(1f, Time.timeScale);
         Assert.All(buttons, b => Assert.False(Shown(canvas, b)));
         Assert.False(Cursor.visible);
-    }
-
-    [Fact]
-    public void PauseMenuButtonsResumeChooseRestartAndLeave()
-    {
-        Load("Level3");
-        GameObject canvas = GameObject.Find("Canvas");
-        UIManager ui = canvas.GetComponent<UIManager>();
+        Run(0.25f);
         Run(0.25f, KeyCode.P);
         ui.ResumeGame();
         Assert.Equal(1f, Time.timeScale);
@@ -168,10 +157,11 @@ public class MenuTests
         CanvasNextLevelScript end = canvas.GetComponent<CanvasNextLevelScript>();
         end.NextLevel();
         Assert.Equal("Level5", Active);
+        string[] parts = { "Next", "Menu", "Choose", "Chooser" };
         end.ChooseLevel();
-        Assert.Equal((false, false, false, true), (Shown(canvas, "Next"), Shown(canvas, "Menu"), Shown(canvas, "Choose"), Shown(canvas, "Chooser")));
+        Assert.Equal(new[] { false, false, false, true }, parts.Select(p => Shown(canvas, p)));
         end.ReturnEndPanel();
-        Assert.Equal((true, true, true, false), (Shown(canvas, "Next"), Shown(canvas, "Menu"), Shown(canvas, "Choose"), Shown(canvas, "Chooser")));
+        Assert.Equal(new[] { true, true, true, false }, parts.Select(p => Shown(canvas, p)));
         end.MainMenu();
         Assert.Equal("MainMenu", Active);
     }

@@ -19,7 +19,8 @@ public class PlayerTests
         Engine.MoveMouse(30f, 0f);
         Run(0.25f);
         Run(0.5f, KeyCode.W);
-        Assert.Equal((3f, 6f), (player.position.x, player.position.z), new Near());
+        Assert.Equal(3f, player.position.x, 2);
+        Assert.Equal(6f, player.position.z, 2);
         Assert.Equal(90f, player.eulerAngles.y, 1);
         Run(0.5f, KeyCode.S, KeyCode.A);
         Assert.Equal(3f - 3f * 0.7071f, player.position.x, 2);
@@ -42,7 +43,8 @@ public class PlayerTests
         Assert.Equal(0f, Vector3.Angle(camera.forward, -offset), 1);
         Engine.MoveMouse(30f, 10f);
         Run(0.25f);
-        Assert.Equal((5f, 90f), (camera.eulerAngles.x, camera.eulerAngles.y), new Near());
+        Assert.Equal(5f, camera.eulerAngles.x, 2);
+        Assert.Equal(90f, camera.eulerAngles.y, 2);
         Assert.True(camera.position.x < player.position.x - 5f);
         GameObject.Find("Main Camera").GetComponent<CameraController>().active = false;
         Vector3 held = camera.position;
@@ -105,17 +107,4 @@ public class PlayerTests
         Run(0.25f, KeyCode.D);
         Assert.False(animator.GetBool("Move"));
     }
-}
-
-/// <summary>
-/// Pairs of floats equal to two decimals.
-/// </summary>
-public class Near : System.Collections.Generic.IEqualityComparer<(float, float)>
-{
-    public bool Equals((float, float) a, (float, float) b)
-    {
-        return System.Math.Abs(a.Item1 - b.Item1) < 0.01f && System.Math.Abs(a.Item2 - b.Item2) < 0.01f;
-    }
-
-    public int GetHashCode((float, float) pair) => 0;
 }
