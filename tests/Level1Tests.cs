@@ -40,10 +40,12 @@ public class Level1Tests
         Assert.False(Shown(sign.gameObject, "Mouse Prompt"));
         Assert.Equal((false, false, 1), (Player.canMove, CameraActive, Played("Page Sound")));
         Run(1.5f, KeyCode.Mouse0);
-        Assert.Equal(("1", 1, 0), (number.text, Played("1", "SignAudioManager"), Played("2", "SignAudioManager")));
+        Assert.Equal(("1", 1), (number.text, Played("1", "SignAudioManager")));
         Assert.Equal(1f / 3f, number.color.r, 3);
         Assert.Equal((Color.white, new Color(0f, 0f, 0f, 1f)), (Picture(sign, 1), Picture(sign, 2)));
-        Run(3f, KeyCode.Mouse0);
+        Run(1.25f, KeyCode.Mouse0);
+        Assert.Equal(("1", 0), (number.text, Played("2", "SignAudioManager")));
+        Run(1.75f, KeyCode.Mouse0);
         Assert.Equal(("3", 1), (number.text, Played("3", "SignAudioManager")));
         Assert.Equal(1f, number.color.r, 3);
         Assert.Equal(Color.white, Picture(sign, 3));
