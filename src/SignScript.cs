@@ -150,8 +150,11 @@ public class SignScript : MonoBehaviour
             HidePanel();
             ShowEKeyboard();
             _timeBool = false;
-            // Reset so a reread starts counting again at 1.5 seconds.
+            // Reset so a reread starts counting again at 1.5 seconds, from the first colour step.
             _timeRate = 1.5f;
+            _R = _rRate;
+            _G = _gRate;
+            _B = _bRate;
             // The level counter, sound and end check run only on the first full read of each sign.
             if (!_alreadyVisited)
             {

@@ -62,7 +62,9 @@ public class Level1Tests
     {
         Load("Level1");
         SignScript sign = Find<SignScript>("Sign 3");
+        Text number = sign.transform.Find("Sign Panel").Find("Number").GetComponent<Text>();
         Read(sign, 4.5f);
+        Color full = number.color;
         Assert.True(Shown(sign.gameObject, "Sign Panel"));
         Assert.Equal("", Counter.text);
         Stay(sign);
@@ -75,9 +77,10 @@ public class Level1Tests
         Assert.False(Shown(sign.gameObject, "Sign Panel"));
         Assert.Equal("1/9", Counter.text);
         Read(sign, 6f);
-        Assert.Equal((1, "1/9"), (Played("Magical Number"), Counter.text));
+        Assert.Equal((1, "1/9", full), (Played("Magical Number"), Counter.text, number.color));
         Read(sign, 1.5f);
         Assert.Equal(Color.white, Picture(sign, 1));
+        Assert.Equal(1f / 3f, number.color.r, 3);
         Touch(sign, "OnTriggerExit");
         Assert.False(Shown(sign.gameObject, "Sign Panel"));
         Assert.Equal(new Color(0f, 0f, 0f, 1f), Picture(sign, 1));
