@@ -2,14 +2,16 @@ using UnityEngine;
 
 public class ActivateObject : MonoBehaviour
 {
+    [SerializeField] private GameObject _object;
+
     /// <summary>
-    /// Shows the object while the Player is inside its trigger and hides it on exit.
+    /// Shows _object while the Player is inside its trigger and hides it on exit.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         if(other.tag == "Player")
         {
-            this.gameObject.SetActive(true);
+            _object.SetActive(true);
         }
 
         
@@ -19,7 +21,7 @@ public class ActivateObject : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            this.gameObject.SetActive(false);
+            _object.SetActive(false);
         }
     }
 }

@@ -2,14 +2,16 @@ using UnityEngine;
 
 public class DeactivateObject : MonoBehaviour
 {
+    [SerializeField] private GameObject _object;
+
     /// <summary>
-    /// Hides the object when the Player enters its trigger and shows it again on exit.
+    /// Hides _object when the Player enters its trigger and shows it again on exit.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player")
         {
-            this.gameObject.SetActive(false);
+            _object.SetActive(false);
         }        
     }
 
@@ -17,7 +19,7 @@ public class DeactivateObject : MonoBehaviour
     {
         if (other.tag == "Player")
         {
-            this.gameObject.SetActive(true);
+            _object.SetActive(true);
         }
     }
 }

@@ -26,8 +26,10 @@ public class DoorScript : MonoBehaviour
     {
         _initialPositionDoorR = _doorR.transform.position;
         _initialPositionDoorL = _doorL.transform.position;
+        _endPositionDoorR = _initialPositionDoorR;
+        _endPositionDoorL = _initialPositionDoorL;
         // Door 3 opens vertically: right leaf rises 1.36, left leaf drops 2.0; other doors slide
-        // apart 1.36 on x.
+        // apart 1.36 on x and keep their height.
         if (_doorId == 3)
         {
             _endPositionDoorR.y = _initialPositionDoorR.y + 1.36f;
@@ -93,7 +95,7 @@ public class DoorScript : MonoBehaviour
     private void OpenRightDoor()
     {
         // Horizontal doors compare world x against the target; anything else, including door 3,
-        // falls to the vertical branch.
+        // falls to the vertical branch, where a horizontal door is already at its target height.
         if (_doorR.transform.position.x > _endPositionDoorR.x && _doorId != 3)
         {
             _doorR.transform.Translate(Vector3.left * _speed * 2f * Time.deltaTime);

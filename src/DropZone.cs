@@ -31,7 +31,8 @@ public class DropZone : MonoBehaviour, IDropHandler
         Draggable tmp = eventData.pointerDrag.GetComponent<Draggable>();
         if (tmp != null)
         {
-            if (slotKey == tmp.keyId)
+            // A key dragged out of this slot and dropped back on it is not counted again.
+            if (slotKey == tmp.keyId && tmp.parentToReturnTo != this.transform)
             {
                 // Changing the return parent makes Draggable.OnEndDrag leave the key in this slot.
                 tmp.parentToReturnTo = this.transform;

@@ -85,18 +85,19 @@ public class Level3Manager : MonoBehaviour
     {
         // Five pieces, one every 0.75 scaled seconds (about 3.75 s). Both arrays need at least
         // five entries.
+        int bridgeStage = stage;
         for (int i = 0; i < 5; i++)
         {
             yield return new WaitForSeconds(0.75f);
-            // The bridge is chosen by the current stage at each step, so advancing mid-build sends
-            // the remaining pieces to bridge 2.
-            if (stage == 2)
+            // The bridge is chosen by the stage when building began, so advancing mid-build still
+            // finishes bridge 1.
+            if (bridgeStage == 2)
             {
                 _audioManager.PlayOneShot("Metal Bridge");
                 _bridge1[i].SetActive(true);                
             }
 
-            else if (stage == 3)
+            else if (bridgeStage == 3)
             {
                 _audioManager.PlayOneShot("Metal Bridge");
                 _bridge2[i].SetActive(true);

@@ -17,9 +17,9 @@ public class NextLevel : MonoBehaviour
 
     void Update()
     {
-        if (_timer >= 1.5f)
+        // The last scene in the build list has no next index, so there it loads nothing.
+        if (_timer >= 1.5f && _levelIndex + 1 < SceneManager.sceneCountInBuildSettings)
         {
-            // The last scene in the build list has no next index to load.
             SceneManager.LoadScene(_levelIndex + 1);
         }
 

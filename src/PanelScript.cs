@@ -13,6 +13,7 @@ public class PanelScript : MonoBehaviour
     [SerializeField] private Text _textButton;
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
+    private bool _playerInside;
     private bool _panel = false;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField] private int _count;
@@ -28,6 +29,7 @@ public class PanelScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = true;
             _whiteMouseButton.gameObject.SetActive(true);
         }
     }
@@ -36,13 +38,14 @@ public class PanelScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = false;
             _whiteMouseButton.gameObject.SetActive(false);
         }
     }
 
-    private void OnTriggerStay(Collider other)
+    private void Update()
     {
-        if (other.tag == "Player")
+        if (_playerInside)
         {
             // Click or E opens the panel; only E closes it, so clicks on the panel buttons do not
             // shut it.
@@ -60,11 +63,9 @@ public class PanelScript : MonoBehaviour
                     Cursor.visible = true;
                     Cursor.lockState = CursorLockMode.None;
                 }
-                else if (other.tag == "Player" && Input.GetKeyDown(KeyCode.E))
+                else if (_playerInside && Input.GetKeyDown(KeyCode.E))
                 {
-                    // ClosePanel already plays the off sound, so it is played twice here.
                     ClosePanel();
-                    _audioManager.PlayOneShot("Computer Off");
                 }
             }
         }

@@ -12,6 +12,7 @@ public class PanelScript2 : MonoBehaviour
     [SerializeField] private Text _textButton;
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
+    private bool _playerInside;
     private bool _panel = false;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField] private int _count;
@@ -27,6 +28,7 @@ public class PanelScript2 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = true;
             _whiteMouse.gameObject.SetActive(true);
         }
     }
@@ -35,13 +37,14 @@ public class PanelScript2 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = false;
             _whiteMouse.gameObject.SetActive(false);
         }
     }
 
-    private void OnTriggerStay(Collider other)
+    private void Update()
     {
-        if (other.tag == "Player")
+        if (_playerInside)
         {
             if (Input.GetKeyDown(KeyCode.E) || Input.GetMouseButtonDown(0))
             {
@@ -57,10 +60,9 @@ public class PanelScript2 : MonoBehaviour
                     Cursor.visible = true;
                     Cursor.lockState = CursorLockMode.None;
                 }
-                else if (other.tag == "Player" && Input.GetKeyDown(KeyCode.E))
+                else if (_playerInside && Input.GetKeyDown(KeyCode.E))
                 {
                     ClosePanel();
-                    _audioManager.PlayOneShot("Computer Off");
                 }
             }
         }

@@ -14,6 +14,7 @@ public class PanelScript3 : MonoBehaviour
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
     private bool _panel;
+    private bool _playerInside;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField]
     private int _count;
@@ -32,6 +33,7 @@ public class PanelScript3 : MonoBehaviour
 
     void Update()
     {
+        ReadInput();
         // Hides the panel every frame once life drops below 1, but leaves the camera, cursor and
         // canMove as they are.
         if (_playerScript.life < 1)
@@ -44,6 +46,7 @@ public class PanelScript3 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = true;
             _whiteMouseImage.gameObject.SetActive(true);
         }
     }
@@ -52,13 +55,14 @@ public class PanelScript3 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = false;
             _whiteMouseImage.gameObject.SetActive(false);
         }
     }
 
-    void OnTriggerStay(Collider other)
+    void ReadInput()
     {
-        if (other.tag == "Player")
+        if (_playerInside)
         {
             // Either E or a click opens the panel, but only E closes it, so clicking answer
             // buttons with the mouse never closes the panel by accident.
@@ -83,14 +87,11 @@ public class PanelScript3 : MonoBehaviour
                 }
                 else
                 {
-                    if (other.tag == "Player")
+                    if (_playerInside)
                     {
                         if (Input.GetKeyDown(KeyCode.E))
                         {
-                            // ClosePanel already plays "Computer Off", so closing with E plays
-                            // that sound twice.
                             ClosePanel();
-                            _audioManager.PlayOneShot("Computer Off");
                         }
                     }
                 }

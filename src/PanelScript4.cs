@@ -13,6 +13,7 @@ public class PanelScript4 : MonoBehaviour
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
     private bool _panel;
+    private bool _playerInside;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField]
     private int _count;
@@ -31,6 +32,7 @@ public class PanelScript4 : MonoBehaviour
 
     void Update()
     {
+        ReadInput();
         // Hides the panel every frame once life drops below 1; camera, cursor and canMove are not
         // restored here.
         if (_playerScript.life < 1)
@@ -43,6 +45,7 @@ public class PanelScript4 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = true;
             _whiteMouseButton.gameObject.SetActive(true);
         }
     }
@@ -51,13 +54,14 @@ public class PanelScript4 : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = false;
             _whiteMouseButton.gameObject.SetActive(false);
         }
     }
 
-    void OnTriggerStay(Collider other)
+    void ReadInput()
     {
-        if (other.tag == "Player")
+        if (_playerInside)
         {
             // E or a click opens the panel, but only E closes it, so mouse clicks on answer
             // buttons keep it open.
@@ -79,14 +83,11 @@ public class PanelScript4 : MonoBehaviour
                 }
                 else
                 {
-                    if (other.tag == "Player")
+                    if (_playerInside)
                     {
                         if (Input.GetKeyDown(KeyCode.E))
                         {
-                            // ClosePanel plays "Computer Off" itself, so this line plays it a
-                            // second time.
                             ClosePanel();
-                            _audioManager.PlayOneShot("Computer Off");
                         }
                     }
                 }

@@ -174,7 +174,7 @@ public class PlayerScript : MonoBehaviour
     {
         if (moveHorizontal != 0 || moveVertical != 0)
         {
-            Quaternion target = Quaternion.Euler(moveHorizontal, _angle, moveVertical);
+            Quaternion target = Quaternion.Euler(0f, _angle, 0f);
             // Eased turn: at 10 and 60 fps it covers about 0.17 of the gap per frame.
             this.transform.rotation = Quaternion.Slerp(this.transform.rotation, target, _turnSpeed * Time.deltaTime);
         }

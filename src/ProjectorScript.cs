@@ -22,6 +22,7 @@ public class ProjectorScript : MonoBehaviour
     private PlayerScript _playerScript;
     private AudioManager _audioManager;
     private bool _playSoundOnce;
+    private bool _playerInside;
     [SerializeField] Image _arrowImage;
 
 
@@ -40,15 +41,15 @@ public class ProjectorScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = true;
             _whiteMouseCanvas.SetActive(true);
         }
     }
 
-    private void OnTriggerStay(Collider other)
+    private void Update()
     {
-        // GetMouseButtonDown is true for one frame, but OnTriggerStay runs on physics steps, so a
-        // click can be missed or seen twice.
-        if (other.tag == "Player" && Input.GetMouseButtonDown(0))
+        // Input is read here, once a frame, since GetMouseButtonDown holds for one frame only.
+        if (_playerInside && Input.GetMouseButtonDown(0))
         {
             _projectorCanvas.SetActive(true);
             _whiteMouseCanvas.SetActive(false);
@@ -82,7 +83,7 @@ public class ProjectorScript : MonoBehaviour
             }
         }
 
-        if (other.tag == "Player" && Input.GetKey(KeyCode.Escape))
+        if (_playerInside && Input.GetKey(KeyCode.Escape))
         {
             CloseCanvas();
         }
@@ -92,6 +93,7 @@ public class ProjectorScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = false;
             _whiteMouseCanvas.SetActive(false);
             // Looks the canvas up by child name here instead of using _projectorCanvas, so that
             // child name must stay.

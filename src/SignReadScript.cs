@@ -10,6 +10,7 @@ public class SignReadScript : MonoBehaviour
     [SerializeField] private UnityEngine.UI.Image _mouseImage;
     [SerializeField] private GameObject _signPanel;
     private bool _panelActive;
+    private bool _playerInside;
     private AudioManager _audioManager;
 
     private void Start()
@@ -17,9 +18,9 @@ public class SignReadScript : MonoBehaviour
         _audioManager = GameObject.Find("AudioManager").GetComponent<AudioManager>();
     }
 
-    void OnTriggerStay(Collider other)
+    void Update()
     {
-        if (other.tag == "Player")
+        if (_playerInside)
         {
             // GetKeyDown fires once per press, so one press flips the panel once instead of
             // toggling every step.
@@ -44,6 +45,7 @@ public class SignReadScript : MonoBehaviour
     {
         if (other.tag == "Player")
         {
+            _playerInside = true;
             ShowEKeyboard();
         }
     }
@@ -54,6 +56,7 @@ public class SignReadScript : MonoBehaviour
         {
             // Leaving the trigger always closes the panel so it is never left open behind the
             // player.
+            _playerInside = false;
             HideEKeyboard();
             HidePanel();
         }
@@ -62,7 +65,7 @@ public class SignReadScript : MonoBehaviour
     void ShowPanel()
     {
         _signPanel.gameObject.SetActive(true);
-        // The flag is kept with the panel state so the toggle in OnTriggerStay reads the right
+        // The flag is kept with the panel state so the toggle in Update reads the right
         // branch.
         _panelActive = true;
     }

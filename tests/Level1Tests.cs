@@ -36,9 +36,7 @@ public class Level1Tests
         Touch(sign);
         Assert.True(Shown(sign.gameObject, "Mouse Prompt"));
         Stay(sign, KeyCode.Mouse0);
-        Assert.True(panel.activeSelf);
-        Assert.False(Shown(sign.gameObject, "Mouse Prompt"));
-        Assert.Equal((false, false, 1), (Player.canMove, CameraActive, Played("Page Sound")));
+        Assert.Equal((true, false, false, false, 1), (panel.activeSelf, Shown(sign.gameObject, "Mouse Prompt"), Player.canMove, CameraActive, Played("Page Sound")));
         Run(1.5f, KeyCode.Mouse0);
         Assert.Equal(("1", 1), (number.text, Played("1", "SignAudioManager")));
         Assert.Equal(1f / 3f, number.color.r, 3);
@@ -46,10 +44,8 @@ public class Level1Tests
         Run(1.25f, KeyCode.Mouse0);
         Assert.Equal(("1", 0), (number.text, Played("2", "SignAudioManager")));
         Run(1.75f, KeyCode.Mouse0);
-        Assert.Equal(("3", 1), (number.text, Played("3", "SignAudioManager")));
+        Assert.Equal(("3", 1, Color.white, 0), (number.text, Played("3", "SignAudioManager"), Picture(sign, 3), Played("Magical Number")));
         Assert.Equal(1f, number.color.r, 3);
-        Assert.Equal(Color.white, Picture(sign, 3));
-        Assert.Equal(0, Played("Magical Number"));
         Run(1.5f, KeyCode.Mouse0);
         Stay(sign);
         Assert.False(panel.activeSelf);
@@ -123,14 +119,13 @@ public class Level1Tests
         GameObject board = reading.gameObject;
         Touch(reading);
         Assert.True(Shown(board, "Prompt"));
-        Stay(reading, KeyCode.E);
-        Stay(reading, KeyCode.E);
+        Run(0.5f, KeyCode.E);
         Assert.Equal((true, false, 1), (Shown(board, "Page"), Shown(board, "Prompt"), Played("Page Sound")));
-        Stay(reading);
-        Stay(reading, KeyCode.Mouse0);
+        Run(0.25f);
+        Run(0.25f, KeyCode.Mouse0);
         Assert.Equal((false, true), (Shown(board, "Page"), Shown(board, "Prompt")));
-        Stay(reading);
-        Stay(reading, KeyCode.E);
+        Run(0.25f);
+        Run(0.25f, KeyCode.E);
         Touch(reading, "OnTriggerExit");
         Assert.Equal((false, false, 2), (Shown(board, "Page"), Shown(board, "Prompt"), Played("Page Sound")));
     }

@@ -82,12 +82,12 @@ public class Level2And3Tests
         Assert.Equal((1, 1), (Built("Bridge1"), Played("Metal Bridge")));
         Assert.True(one.transform.position.y <= -0.25f);
         Touch(one, "OnTriggerExit");
-        Run(3f);
-        Assert.Equal((5, 5), (Built("Bridge1"), Played("Metal Bridge")));
-        Assert.True(one.transform.position.y >= -0.06f);
         Touch(Find<GroundButton>("Button 8"));
         Assert.False(Shown(LevelManager, "Wall 2"));
-        Run(3.75f);
+        Run(3f);
+        Assert.Equal((5, 9), (Built("Bridge1"), Played("Metal Bridge")));
+        Assert.True(one.transform.position.y >= -0.06f);
+        Run(0.75f);
         Assert.Equal(5, Built("Bridge2"));
         GroundButton ten = Find<GroundButton>("Button 10");
         Touch(ten);

@@ -82,9 +82,9 @@ public class Level4Tests
         ProjectorScript projector = Find<ProjectorScript>("projector");
         Touch(projector);
         Assert.True(Shown(projector.gameObject, "Prompt"));
-        Stay(projector, KeyCode.Mouse0);
-        Stay(projector);
-        Stay(projector, KeyCode.Mouse0);
+        Run(0.25f, KeyCode.Mouse0);
+        Run(0.25f);
+        Run(0.25f, KeyCode.Mouse0);
         GameObject canvas = projector.transform.Find("Projector Canvas").gameObject;
         Assert.Equal((true, true, true, false), (canvas.activeSelf, Shown(canvas, "Arrow"), Key("Cube").gameObject.activeSelf, Key("Sphere").gameObject.activeSelf));
         Assert.Equal((false, false, true, 1), (Player.canMove, CameraActive, Cursor.visible, Played("Sci-fi Projector")));
@@ -97,7 +97,7 @@ public class Level4Tests
         Assert.False(Shown(canvas, "Cube Slot"));
         Find<GreenLight>("Light Wall").SetRed();
         Assert.Equal((Color.red, Color.red), (Find<Renderer>("Light Wall").materials[1].GetColor("_EmissionColor"), GameObject.Find("Light Wall").GetComponentInChildren<Light>().color));
-        Stay(projector, KeyCode.Escape);
+        Run(0.25f, KeyCode.Escape);
         Assert.Equal((false, true, true, false), (canvas.activeSelf, Player.canMove, CameraActive, Cursor.visible));
     }
 
@@ -108,12 +108,14 @@ public class Level4Tests
         Touch(Find<KeyObject>("Cube Key"));
         Touch(Find<KeyObject>("Sphere Key"));
         ProjectorScript projector = Find<ProjectorScript>("projector");
-        Stay(projector, KeyCode.Mouse0);
-        Run(0.25f);
+        Touch(projector);
+        Run(0.5f, KeyCode.Mouse0);
         Draggable sphere = Key("Sphere");
         Drag(sphere, Zone(1));
         Assert.Equal("Sphere Slot", sphere.transform.parent.gameObject.name);
-        Drag(Key("Cube"), Zone(1));
+        Draggable cube = Key("Cube");
+        Drag(cube, Zone(1));
+        Drag(cube, Zone(1));
         Assert.Equal(new[] { 0, 0, 0 }, Find<OpenDoorManager>("Door Manager").door);
         Drag(sphere, Zone(2));
         Assert.Equal(new[] { 0, 1, 0 }, Find<OpenDoorManager>("Door Manager").door);
@@ -130,6 +132,7 @@ public class Level4Tests
         {
             GameObject door = Make("Door " + id);
             Add<DoorScript>(door, "_doorR", Make("Right Leaf", door), "_doorL", Make("Left Leaf", door), "_doorId", id);
+            door.transform.position = Vector3.up;
         }
     }
 
@@ -146,8 +149,8 @@ public class Level4Tests
         }
         Run(1.5f);
         Assert.True(Leaf(1, "Right").x <= -1.36f && Leaf(1, "Left").x >= 1.36f);
-        Assert.Equal((0f, 0f, 0f), (Leaf(2, "Right").x, Leaf(2, "Left").x, Leaf(3, "Right").x));
-        Assert.True(Leaf(3, "Right").y > 1f && Leaf(3, "Left").y <= -2f);
+        Assert.Equal((0f, 0f, 0f, 1f), (Leaf(2, "Right").x, Leaf(2, "Left").x, Leaf(3, "Right").x, Leaf(1, "Left").y));
+        Assert.True(Leaf(3, "Right").y > 2f && Leaf(3, "Left").y <= -1f);
         Assert.Equal(2, Played("Door Open"));
         Touch(Find<DoorScript>("Door 2"), "OnTriggerExit");
         Touch(Find<DoorScript>("Door 1"), "OnTriggerExit");

@@ -47,7 +47,7 @@ public class PanelTests
         PanelScript computer = Find<PanelScript>("Computer");
         Touch(computer);
         Assert.True(Shown(computer.gameObject, "Prompt"));
-        Stay(computer, KeyCode.E);
+        Run(0.25f, KeyCode.E);
         Assert.True(Open(computer));
         Assert.Equal((false, true, 1), (Player.canMove, Cursor.visible, Played("Computer On")));
         for (int i = 0; i < 5; i++)
@@ -57,17 +57,19 @@ public class PanelTests
         Assert.Equal(("4", 4, 4), (Count(computer), Cubes(computer), Played("Cube Plus")));
         computer.MinusCount();
         Assert.Equal(("3", 3, 1), (Count(computer), Cubes(computer), Played("Cube Minus")));
-        Stay(computer);
-        Stay(computer, KeyCode.E);
+        Run(0.25f);
+        Run(0.25f, KeyCode.E);
         Assert.False(Open(computer));
         Assert.Equal((true, false, false), (Player.canMove, Cursor.visible, Shown(computer.gameObject, "Prompt")));
         PanelScript2 second = Find<PanelScript2>("Computer 2");
-        Stay(second, KeyCode.Mouse0);
+        Touch(computer, "OnTriggerExit");
+        Touch(second);
+        Run(0.25f, KeyCode.Mouse0);
         for (int i = 0; i < 10; i++)
         {
             second.PlusCount();
         }
-        Assert.Equal(("9", 9), (Count(second), Cubes(second)));
+        Assert.Equal(("9", 9, true), (Count(second), Cubes(second), Open(second)));
         for (int i = 0; i < 10; i++)
         {
             second.MinusCount();
@@ -99,8 +101,10 @@ public class PanelTests
         Assert.Equal(("6", 6), (Count(six), Cubes(six)));
         three.RightButton();
         Assert.Equal(("3", 3, Color.green), (Count(three), Cubes(three), Answer(three, "_button3")));
-        Stay(six, KeyCode.E);
-        Assert.True(Open(six));
+        Touch(six);
+        Touch(three);
+        Run(0.25f, KeyCode.E);
+        Assert.True(Open(six) && Open(three));
         six.WrongButton2();
         six.WrongButton9();
         three.WrongButton5();

@@ -64,8 +64,10 @@ public class SceneryTests
         {
             GameObject area = Make("Area");
             Add<AreaTextScript>(area, "_canvas", Make("Area Text", area, false).AddComponent<Canvas>());
-            Make("Hint").AddComponent<ActivateObject>();
-            Make("Wall").AddComponent<DeactivateObject>();
+            GameObject hint = Make("Hint");
+            Add<ActivateObject>(hint, "_object", Make("Sign", hint, false));
+            GameObject wall = Make("Wall");
+            Add<DeactivateObject>(wall, "_object", Make("Bricks", wall));
         });
         AreaTextScript area = Find<AreaTextScript>("Area");
         Touch(area);
@@ -77,13 +79,15 @@ public class SceneryTests
         Run(0.25f);
         Assert.False(Shown(area.gameObject, "Area Text"));
         GameObject hint = GameObject.Find("Hint");
-        Touch(hint.transform);
-        Assert.True(hint.activeSelf);
-        Touch(hint.transform, "OnTriggerExit");
-        Assert.False(hint.activeSelf);
         GameObject wall = GameObject.Find("Wall");
+        Touch(hint.transform);
         Touch(wall.transform);
-        Assert.False(wall.activeSelf);
+        Assert.False(Shown(wall, "Bricks"));
+        Touch(hint.transform, "OnTriggerExit");
+        Touch(wall.transform, "OnTriggerExit");
+        Assert.Equal((false, true), (Shown(hint, "Sign"), Shown(wall, "Bricks")));
+        Touch(hint.transform);
+        Assert.True(Shown(hint, "Sign"));
     }
 
     [Fact]

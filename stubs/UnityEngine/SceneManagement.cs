@@ -35,6 +35,8 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
+        public static int sceneCountInBuildSettings => Engine.SceneCount;
+
         /// <summary>
         /// The scene of that name while it is the one loaded, else no scene.
         /// </summary>
