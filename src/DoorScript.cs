@@ -53,7 +53,7 @@ public class DoorScript : MonoBehaviour
             // length throws.
             if(_openDoorManager.door[_doorId - 1] == 1)
             {
-                OpenRightDoor();
+                OpenDoor();
                 if(_playAudioOnceOpen == false)
                 {
                     _audioManager.PlayOneShot("Door Open");
@@ -92,7 +92,7 @@ public class DoorScript : MonoBehaviour
         }
     }
 
-    private void OpenRightDoor()
+    private void OpenDoor()
     {
         // Horizontal doors compare world x against the target; anything else, including door 3,
         // falls to the vertical branch, where a horizontal door is already at its target height.
