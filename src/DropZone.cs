@@ -38,13 +38,13 @@ public class DropZone : MonoBehaviour, IDropHandler
                 tmp.parentToReturnTo = this.transform;
                 img.color = new Color(0f, 1f, 0f, .4f);
                 _keyManagers.keyCount++;
-                OpenDooRValidator();
+                OpenDoorValidator();
                 _audioManager.PlayOneShot("Right");
             }
         }
     }
 
-    private void OpenDooRValidator()
+    private void OpenDoorValidator()
     {
         // The projector ID also sets how many correct keys it needs: projector 2 opens after two
         // drops.
