@@ -28,14 +28,14 @@ public class DropZone : MonoBehaviour, IDropHandler
 
     public void OnDrop(PointerEventData eventData)
     {
-        Draggable tmp = eventData.pointerDrag.GetComponent<Draggable>();
-        if (tmp != null)
+        Draggable draggable = eventData.pointerDrag.GetComponent<Draggable>();
+        if (draggable != null)
         {
             // A key dragged out of this slot and dropped back on it is not counted again.
-            if (slotKey == tmp.keyId && tmp.parentToReturnTo != this.transform)
+            if (slotKey == draggable.keyId && draggable.parentToReturnTo != this.transform)
             {
                 // Changing the return parent makes Draggable.OnEndDrag leave the key in this slot.
-                tmp.parentToReturnTo = this.transform;
+                draggable.parentToReturnTo = this.transform;
                 img.color = new Color(0f, 1f, 0f, .4f);
                 _keyManagers.keyCount++;
                 OpenDoorValidator();
