@@ -19,7 +19,7 @@ public class SignScript : MonoBehaviour
     [SerializeField] private float _time;
     private float _timeRate = 1.5f;
     private float _timer;
-    private bool _timerBool, _timeBool;
+    private bool _timerRunning, _canClose;
     int _timeCount;
     [SerializeField] private Text _numbers;
     [SerializeField] private int _signID;
@@ -66,7 +66,7 @@ public class SignScript : MonoBehaviour
     }
     void Update()
     {
-        if (_timerBool)
+        if (_timerRunning)
         {
             _timer += Time.deltaTime;
             {
@@ -132,7 +132,7 @@ public class SignScript : MonoBehaviour
                 _playerScript.canMove = false;
                 _cameraController.active = false;
                 _timer = 0f;
-                _timerBool = true;
+                _timerRunning = true;
                 StartCoroutine(WaitTime());
 
                 if (!_signRepead)
@@ -142,14 +142,14 @@ public class SignScript : MonoBehaviour
                 }
             }
         }
-        else if (other.tag == "Player" && _timeBool)
+        else if (other.tag == "Player" && _canClose)
         {
             _3DNumber.SetActive(true);
             _playerScript.canMove = true;
             _cameraController.active = true;
             HidePanel();
             ShowEKeyboard();
-            _timeBool = false;
+            _canClose = false;
             // Reset so a reread starts counting again at 1.5 seconds, from the first colour step.
             _timeRate = 1.5f;
             _R = _rRate;
@@ -184,7 +184,7 @@ public class SignScript : MonoBehaviour
         {
             _images[c].color = new Color(0f, 0f, 0f, 1f);
         }
-        _timerBool = false;
+        _timerRunning = false;
         _timeCount = 0;
     }
 
@@ -200,7 +200,7 @@ public class SignScript : MonoBehaviour
     IEnumerator WaitTime()
     {
         yield return new WaitForSeconds(_time);
-        _timeBool = true;
+        _canClose = true;
     }
     
 }
