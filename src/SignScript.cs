@@ -80,9 +80,6 @@ public class SignScript : MonoBehaviour
                     _images[_timeCount].color = new Color(1f, 1f, 1f, 1f);
 
                     
-                    int c = _timeCount + 1;
-                    string x = c.ToString();
-                    
                     _numbers.color = new Color(_R, _G, _B, 1);
                     _R += _rRate;
                     _G += _gRate;
@@ -93,7 +90,7 @@ public class SignScript : MonoBehaviour
                     _numbers.text = string.Empty + (_timeCount + 1);
                     // Sound clips are looked up by the number as text, so the sign audio manager
                     // needs clips named "1", "2" and so on.
-                    _signAudioManager.PlayOneShot(x);
+                    _signAudioManager.PlayOneShot((_timeCount + 1).ToString());
                     _timeCount++;
                     _timeRate = _timeRate + 1.5f;
 
