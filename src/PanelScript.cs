@@ -14,7 +14,7 @@ public class PanelScript : MonoBehaviour
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
     private bool _playerInside;
-    private bool _panel = false;
+    private bool _panelActive = false;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField] private int _count;
     private AudioManager _audioManager;
@@ -51,9 +51,9 @@ public class PanelScript : MonoBehaviour
             // shut it.
             if (Input.GetKeyDown(KeyCode.E) || Input.GetMouseButtonDown(0))
             {
-                if (_panel == false)
+                if (_panelActive == false)
                 {
-                    _panel = true;
+                    _panelActive = true;
                     _playerScript.canMove = false;
                     _whiteMouseButton.gameObject.SetActive(false);
                     _secondaryCamera.enabled = true;
@@ -129,7 +129,7 @@ public class PanelScript : MonoBehaviour
 
     public void ClosePanel()
     {
-        _panel = false;
+        _panelActive = false;
         _playerScript.canMove = true;
         // Hides the prompt even though the player is still inside the trigger.
         _whiteMouseButton.gameObject.SetActive(false);

@@ -13,7 +13,7 @@ public class PanelScript2 : MonoBehaviour
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
     private bool _playerInside;
-    private bool _panel = false;
+    private bool _panelActive = false;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField] private int _count;
     private AudioManager _audioManager;
@@ -48,9 +48,9 @@ public class PanelScript2 : MonoBehaviour
         {
             if (Input.GetKeyDown(KeyCode.E) || Input.GetMouseButtonDown(0))
             {
-                if (_panel == false)
+                if (_panelActive == false)
                 {
-                    _panel = true;
+                    _panelActive = true;
                     _playerScript.canMove = false;
                     _whiteMouse.gameObject.SetActive(false);
                     _secondaryCamera.enabled = true;
@@ -123,7 +123,7 @@ public class PanelScript2 : MonoBehaviour
 
     public void ClosePanel()
     {
-        _panel = false;
+        _panelActive = false;
         _playerScript.canMove = true;
         // Unlike PanelScript, the prompt comes back on close because the player is still inside
         // the trigger.

@@ -13,7 +13,7 @@ public class PanelScript3 : MonoBehaviour
     [SerializeField] private Text _textButton;
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
-    private bool _panel;
+    private bool _panelActive;
     private bool _playerInside;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField]
@@ -68,10 +68,10 @@ public class PanelScript3 : MonoBehaviour
             // buttons with the mouse never closes the panel by accident.
             if (Input.GetKeyDown(KeyCode.E) || Input.GetMouseButtonDown(0))
             {
-                if (!_panel)
+                if (!_panelActive)
                 {
                     // Set first so the same key press in this frame cannot reach the close branch.
-                    _panel = true;
+                    _panelActive = true;
                     _playerScript.canMove = false;
                     _whiteMouseImage.gameObject.SetActive(false);
                     _secondaryCamera.enabled = true;
@@ -191,7 +191,7 @@ public class PanelScript3 : MonoBehaviour
     /// </summary>
     public void ClosePanel()
     {
-        _panel = false;
+        _panelActive = false;
         _playerScript.canMove = true;
         _whiteMouseImage.gameObject.SetActive(true);
         _secondaryCamera.enabled = false;

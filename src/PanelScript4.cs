@@ -12,7 +12,7 @@ public class PanelScript4 : MonoBehaviour
     [SerializeField] private Text _textButton;
     [SerializeField] private GameObject[] _cubes;
     private PlayerScript _playerScript;
-    private bool _panel;
+    private bool _panelActive;
     private bool _playerInside;
     [SerializeField] private GameObject _panelPanel;
     [SerializeField]
@@ -67,11 +67,11 @@ public class PanelScript4 : MonoBehaviour
             // buttons keep it open.
             if (Input.GetKeyDown(KeyCode.E) || Input.GetMouseButtonDown(0))
             {
-                if (!_panel)
+                if (!_panelActive)
                 {
                     // Set before anything else so the same press cannot fall through to the close
                     // branch in this frame.
-                    _panel = true;
+                    _panelActive = true;
                     _playerScript.canMove = false;
                     _whiteMouseButton.gameObject.SetActive(false);
                     _secondaryCamera.enabled = true;
@@ -184,7 +184,7 @@ public class PanelScript4 : MonoBehaviour
     /// </summary>
     public void ClosePanel()
     {
-        _panel = false;
+        _panelActive = false;
         _playerScript.canMove = true;
         _whiteMouseButton.gameObject.SetActive(true);
         _secondaryCamera.enabled = false;
