@@ -54,14 +54,14 @@ public class Level3Manager : MonoBehaviour
             stage = 2;
             // Dropping the invisible wall lets the player onto the bridge as it builds.
             _bridge1InvisibleWall.SetActive(false);
-            StartCoroutine(WaitTime());
+            StartCoroutine(BuildBridge());
         }
 
         if (answer == 8 && stage == 2)
         {
             stage = 3;
             _bridge2InvisibleWall.SetActive(false);
-            StartCoroutine(WaitTime());
+            StartCoroutine(BuildBridge());
         }
 
         if (answer == 10 && stage == 3)
@@ -81,7 +81,7 @@ public class Level3Manager : MonoBehaviour
         }
     }
 
-    IEnumerator WaitTime()
+    IEnumerator BuildBridge()
     {
         // Five pieces, one every 0.75 scaled seconds (about 3.75 s). Both arrays need at least
         // five entries.
