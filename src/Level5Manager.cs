@@ -33,7 +33,7 @@ public class Level5Manager : MonoBehaviour
             _endGameCanvas.SetActive(true);
             _endGame = true;
             // Each Player entry starts another fade, and _alpha keeps accumulating.
-            StartCoroutine(WaitTime());
+            StartCoroutine(FadeIn());
         }
     }
 
@@ -46,7 +46,7 @@ public class Level5Manager : MonoBehaviour
         }
     }
 
-    IEnumerator WaitTime()
+    IEnumerator FadeIn()
     {
         // 100 steps of 0.01 every 0.04 s reach full alpha after about 4 seconds.
         for (int i = 0; i < 100; i++)
