@@ -60,7 +60,7 @@ public class PanelScript2 : MonoBehaviour
                     Cursor.visible = true;
                     Cursor.lockState = CursorLockMode.None;
                 }
-                else if (_playerInside && Input.GetKeyDown(KeyCode.E))
+                else if (Input.GetKeyDown(KeyCode.E))
                 {
                     ClosePanel();
                 }

@@ -85,15 +85,9 @@ public class PanelScript3 : MonoBehaviour
                     Cursor.visible = true;
                     Cursor.lockState = CursorLockMode.None;
                 }
-                else
+                else if (Input.GetKeyDown(KeyCode.E))
                 {
-                    if (_playerInside)
-                    {
-                        if (Input.GetKeyDown(KeyCode.E))
-                        {
-                            ClosePanel();
-                        }
-                    }
+                    ClosePanel();
                 }
             }
         }
